@@ -55,8 +55,13 @@ public static class Commands
                     return $"refused: '{line}' needs a whole number of obstacles";
                 if (Rocket() == null)
                     note = "no game is running\n";
-                for (int passed = 0; passed < count && Rocket() != null;)
-                    passed += Frame();
+                // Gives up after a minute in which no obstacle reaches the rocket.
+                for (int passed = 0, idle = 0; passed < count && Rocket() != null && idle < 60 / Time.deltaTime;)
+                {
+                    int reached = Frame();
+                    passed += reached;
+                    idle = reached == 0 ? idle + 1 : 0;
+                }
                 break;
             case "hit":
                 note = Hit();
@@ -153,10 +158,11 @@ public static class Commands
             var lives = ViewInGame.Instance.LifeContainer;
             var rocket = PlayerSpwanernAndController.Instance.CurrentPlayer;
             var obstacles = Obstacles();
+            var nearest = obstacles.Count == 0 ? default : Nearest(rocket, obstacles).position;
             text += $": score {ViewInGame.Instance.ScoreUI.text}, lives {Enumerable.Range(0, lives.childCount).Count(i => lives.GetChild(i).gameObject.activeSelf)}"
                 + $", rocket x {rocket.transform.position.x:0.00} turned {rocket.transform.rotation.eulerAngles.z:0}"
                 + $" flame {(rocket.Flame.activeSelf ? "on" : "off")}, obstacles {obstacles.Count}"
-                + (obstacles.Count == 0 ? "" : $" nearest at ({Nearest(rocket, obstacles).position.x:0.00}, {Nearest(rocket, obstacles).position.y:0.00})");
+                + (obstacles.Count == 0 ? "" : $" nearest at ({nearest.x:0.00}, {nearest.y:0.00})");
         }
         else if (view == ViewGameOver.Instance)
         {

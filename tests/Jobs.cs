@@ -30,7 +30,7 @@ public class Jobs : Play
         AssertOnlyShown(ViewInGame.Instance);
         Assert.Equal(GameState.InGame, GameManager.Instance.CurrentGameState);
         Assert.Equal("0", Score);
-        Assert.Equal(3, Enumerable.Range(0, 3).Count(i => ViewInGame.Instance.LifeContainer.GetChild(i).gameObject.activeSelf));
+        Assert.Equal(new[] { true, true, true }, Lives);
         Assert.NotSame(PlayerSpwanernAndController.Instance.PlayerRocket, Rocket.gameObject);
         Assert.Equal(new Vector3(8.888889f - 0.9f, 0, 0), Rocket.transform.position);
         Assert.Equal(MoveDirection.Left, Rocket.PlayerDirecttion);
@@ -89,7 +89,7 @@ public class Jobs : Play
     {
         Run("tap", "wait 1", "hit", "hit");
         Assert.Equal(2, Rocket.Life);
-        Assert.Equal(new[] { true, true, false }, Enumerable.Range(0, 3).Select(i => ViewInGame.Instance.LifeContainer.GetChild(i).gameObject.activeSelf));
+        Assert.Equal(new[] { true, true, false }, Lives);
         Assert.Same(SoundManager.Instance.GameOver, SoundManager.Instance.GameSounds.lastOneShot);
         Assert.False(Rocket.Rocket.GetComponent<SpriteRenderer>().enabled);
         Run("wait 1.9");
@@ -122,6 +122,7 @@ public class Jobs : Play
         Run("tap");
         AssertOnlyShown(ViewInGame.Instance);
         Assert.Equal("0", Score);
+        Assert.Equal(new[] { true, true, true }, Lives);
         Assert.Contains(ViewGameOver.Instance.Character.GetComponent<Image>().sprite, ViewGameOver.Instance.GameOverCharacters);
     }
 

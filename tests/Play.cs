@@ -13,6 +13,7 @@ public abstract class Play
 
     protected static Player Rocket => PlayerSpwanernAndController.Instance.CurrentPlayer;
     protected static string Score => ViewInGame.Instance.ScoreUI.text;
+    protected static bool[] Lives => Enumerable.Range(0, 3).Select(i => ViewInGame.Instance.LifeContainer.GetChild(i).gameObject.activeSelf).ToArray();
 
     protected static void Run(params string[] commands)
     {
