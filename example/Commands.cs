@@ -58,9 +58,9 @@ public static class Commands
                 // Gives up after a minute in which no obstacle reaches the rocket.
                 for (int passed = 0, idle = 0; passed < count && Rocket() != null && idle < 60 / Time.deltaTime;)
                 {
-                    int reached = Frame();
-                    passed += reached;
-                    idle = reached == 0 ? idle + 1 : 0;
+                    int arrived = Frame();
+                    passed += arrived;
+                    idle = arrived == 0 ? idle + 1 : 0;
                 }
                 break;
             case "hit":

@@ -51,7 +51,7 @@ public class iTween : MonoBehaviour
 
     public static void StopByName(string name)
     {
-        foreach (var gameObject in Engine.objects.ToArray())
+        foreach (var gameObject in Engine.objects)
             StopByName(gameObject, name);
     }
 
