@@ -1,6 +1,7 @@
 // Stand-in for the iTween tweening plug-in: a small working replacement, written from what src/
 // calls. MoveTo moves an object toward a position, or its x toward a number, at a speed along an
-// ease, ends exactly on the target and removes itself; a new MoveTo replaces the one running there.
+// ease, ends where the ease puts it at its end (the target, give or take a rounding) and removes
+// itself; a new MoveTo replaces the one running there.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -65,13 +66,9 @@ public class iTween : MonoBehaviour
     void Update()
     {
         elapsed += Time.deltaTime;
+        transform.position = from + (to - from) * Eased(Math.Min(elapsed / duration, 1));
         if (elapsed >= duration)
-        {
-            transform.position = to;
             Destroy(this);
-            return;
-        }
-        transform.position = from + (to - from) * Eased(elapsed / duration);
     }
 
     /// <summary>

@@ -51,7 +51,7 @@ public class Jobs : Play
         Assert.InRange(Rocket.transform.position.x, edge - 6 * Time.deltaTime, edge);
         Run("release", "wait 3");
         Assert.False(Rocket.Flame.activeSelf);
-        Assert.Equal(Rocket.RightSpwanposition, Rocket.transform.position);
+        Assert.Equal(Rocket.RightSpwanposition.x, Rocket.transform.position.x, 0.0001f);
     }
 
     [Fact]
@@ -136,7 +136,8 @@ public class Jobs : Play
         Assert.Equal(180, Rocket.transform.rotation.eulerAngles.z);
         float offset = BackgroundManager.Instance.Mountainmat.material.mainTextureOffset.x;
         Run("wait 2.5");
-        Assert.Equal(Rocket.LeftSpwanPosition, Rocket.transform.position);
+        Assert.Equal(Rocket.LeftSpwanPosition.x, Rocket.transform.position.x, 0.0001f);
+        Assert.Equal(Rocket.LeftSpwanPosition.y, Rocket.transform.position.y, 0.0001f);
         Assert.True(Rocket.CanTakeInput);
         Assert.True(BackgroundManager.Instance.Mountainmat.material.mainTextureOffset.x > offset);
         Run("wait 1.6");

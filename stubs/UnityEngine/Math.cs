@@ -69,6 +69,9 @@ namespace UnityEngine
     {
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
 
+        /// <summary>True when a and b differ by no more than a few millionths of their size.</summary>
+        public static bool Approximately(float a, float b) => Math.Abs(a - b) <= 1e-6f * Math.Max(1, Math.Max(Math.Abs(a), Math.Abs(b)));
+
         /// <summary>
         /// Goes from 0 up to length and back down every 2 * length, for negative t too.
         /// </summary>

@@ -68,7 +68,8 @@ namespace Games.nortevo
             else if (Input.GetMouseButtonUp(0) && CanTakeInput == true)
             {
                 // Stops the coroutine started by the matching press.
-                StopCoroutine(playerMovement);
+                if (playerMovement != null)
+                    StopCoroutine(playerMovement);
                 PlayerBackToPosition();
             }
         }
@@ -197,12 +198,13 @@ namespace Games.nortevo
         /// </summary>
         public IEnumerator ChangePlayerPosition()
         {
-            StopCoroutine(playerMovement);
+            if (playerMovement != null)
+                StopCoroutine(playerMovement);
             PlayerDirecttion = MoveDirection.Right;
             CanTakeInput = false;
             iTween.MoveTo(gameObject, iTween.Hash("x", -30, "speed", 10, "easetype",
                 iTween.EaseType.linear, "looptype", iTween.LoopType.none));
-            while (transform.position.x > -30)
+            while (transform.position.x > -30 && !Mathf.Approximately(transform.position.x, -30))
             {
 
                 yield return null;
@@ -213,8 +215,8 @@ namespace Games.nortevo
             iTween.MoveTo(gameObject, iTween.Hash("position", LeftSpwanPosition, "speed", 10, "easetype",
                 iTween.EaseType.easeInOutBack, "looptype", iTween.LoopType.none));
 
-            // This relies on the tween ending exactly on the target x value.
-            while (transform.position.x != LeftSpwanPosition.x)
+            // The tween can end a rounding off the target x value, so near enough counts as there.
+            while (!Mathf.Approximately(transform.position.x, LeftSpwanPosition.x))
             {
                 yield return null;
             }
