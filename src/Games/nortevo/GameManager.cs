@@ -60,7 +60,7 @@ namespace Games.nortevo
             ObstacleManager.Instance.StopCoroutine(ObstacleMoving);
             ObstacleManager.Instance.ClearObstacles();
             PlayerSpwanernAndController.Instance.DestroyPlayer();
-            ObstacleManager.Instance.SpwanTimeResetToOne();
+            ObstacleManager.Instance.SpwanTimeResetToZero();
             BackgroundManager.Instance.StopBackgrounMove();
             ChangeGameState(GameState.GameOver);
             ViewManager.Instance.ChangeView(ViewGameOver.Instance);

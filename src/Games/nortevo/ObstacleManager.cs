@@ -123,7 +123,7 @@ namespace Games.nortevo
         /// <summary>
         /// A zero delay makes the next run spawn its first obstacle immediately.
         /// </summary>
-        public void SpwanTimeResetToOne()
+        public void SpwanTimeResetToZero()
         {
             TimeToSpwan = 0;
         }
