@@ -136,7 +136,7 @@ namespace Games.nortevo
         {
             ActiveObstacles.Remove(Obstacle.transform);
 
-            Destroy(Obstacle.gameObject);
+            Destroy(Obstacle);
         }
 
     }

@@ -66,7 +66,7 @@ namespace Games.nortevo
 
         public void MoveGameOverTitle()
         {
-            iTween.MoveTo(GameOver.gameObject, iTween.Hash("name", "gameover", "position",
+            iTween.MoveTo(GameOver, iTween.Hash("name", "gameover", "position",
                 GameOverTargate.transform.position, "speed", 20, "looptype", iTween.LoopType.none, "easetype",
                 iTween.EaseType.linear));
         }
